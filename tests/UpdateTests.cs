@@ -18,11 +18,14 @@ namespace Tests
             File.Copy(Path.Combine(Root, "stubs/MainProgram/bin/Debug/net48/TermidroidNetwork.exe"), Path.Combine(folder, "TermidroidNetwork.exe"));
         }
 
-        static Process Start(string file, string args, string dir, int port = 0)
+        string RunUpdate(int port)
         {
-            var info = new ProcessStartInfo(file, args) { WorkingDirectory = dir, RedirectStandardOutput = true };
+            var info = new ProcessStartInfo("mono", "Update.exe") { WorkingDirectory = folder, RedirectStandardOutput = true };
             info.Environment["http_proxy"] = "http://127.0.0.1:" + port;
-            return Process.Start(info);
+            var update = Process.Start(info);
+            string output = update.StandardOutput.ReadToEnd();
+            update.WaitForExit();
+            return output;
         }
 
         [Fact]
@@ -42,7 +45,7 @@ namespace Tests
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            var server = Start("mono", Path.Combine(Root, "stubs/ContentServer/bin/Debug/net48/ContentServer.exe") + " " + content + " " + port, content);
+            var server = Process.Start("mono", Path.Combine(Root, "stubs/ContentServer/bin/Debug/net48/ContentServer.exe") + " " + content + " " + port);
             try
             {
                 for (int i = 0; ; i++)
@@ -51,9 +54,7 @@ namespace Tests
                     catch (SocketException) when (i < 100) { System.Threading.Thread.Sleep(100); }
                 }
 
-                var update = Start("mono", "Update.exe", folder, port);
-                string output = update.StandardOutput.ReadToEnd();
-                update.WaitForExit();
+                string output = RunUpdate(port);
 
                 Assert.Equal("new text", File.ReadAllText(Path.Combine(folder, "a.txt")));
                 Assert.Equal(binary, File.ReadAllBytes(Path.Combine(folder, "b.bin")));
@@ -75,11 +76,7 @@ namespace Tests
         {
             File.WriteAllText(Path.Combine(folder, "ForUPDATES.txt"), "");
 
-            var update = Start("mono", "Update.exe", folder);
-            string output = update.StandardOutput.ReadToEnd();
-            update.WaitForExit();
-
-            Assert.Equal("", output);
+            Assert.Equal("", RunUpdate(0));
             Assert.True(File.Exists(Path.Combine(folder, "ForUPDATES.txt")));
         }
     }

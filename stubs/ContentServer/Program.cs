@@ -1,6 +1,5 @@
 // Stand-in for the download server that the updater fetches its files from.
 // Serves each file of <folder> as /Content/<name>; 404 for a missing file.
-using System;
 using System.IO;
 using System.Net;
 
