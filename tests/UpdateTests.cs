@@ -14,7 +14,7 @@ namespace Tests
 
         public UpdateTests()
         {
-            File.Copy(Path.Combine(Root, "002_Update/src/bin/Debug/net48/Update.exe"), Path.Combine(folder, "Update.exe"));
+            File.Copy(Path.Combine(Root, "Update/bin/Debug/net48/Update.exe"), Path.Combine(folder, "Update.exe"));
             File.Copy(Path.Combine(Root, "stubs/MainProgram/bin/Debug/net48/TermidroidNetwork.exe"), Path.Combine(folder, "TermidroidNetwork.exe"));
         }
 
