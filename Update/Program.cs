@@ -8,7 +8,7 @@ namespace Update
 {
     class Program
     {
-        public static void PathDownloadImg(string name)
+        public static void DownloadFile(string name)
         {
             string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
 
@@ -39,18 +39,18 @@ namespace Update
 
         static void Main(string[] args)
         {
-            bool IsComplited = false;
+            bool isCompleted = false;
 
-            while (IsComplited == false)
+            while (isCompleted == false)
             {
                 try
                 {
-                    string[] ReadFILES = System.IO.File.ReadAllLines("ForUPDATES.txt");
+                    string[] files = System.IO.File.ReadAllLines("ForUPDATES.txt");
 
 
-                    if (ReadFILES.Length != 0)
+                    if (files.Length != 0)
                     {
-                        Console.WriteLine("Count files for Updates - " + (ReadFILES.Length - 1));
+                        Console.WriteLine("Count files for Updates - " + (files.Length - 1));
 
                         try
                         {
@@ -106,18 +106,18 @@ namespace Update
                         }
 
 
-                        for (int i = 0; i < ReadFILES.Length; i++)
+                        for (int i = 0; i < files.Length; i++)
                         {
 
-                            if (i != 0 && ReadFILES[i].Contains("."))
+                            if (i != 0 && files[i].Contains("."))
                             {
 
-                                if (File.Exists(ReadFILES[i])) File.Delete(ReadFILES[i]);
+                                if (File.Exists(files[i])) File.Delete(files[i]);
 
 
-                                PathDownloadImg(ReadFILES[i]);
+                                DownloadFile(files[i]);
 
-                                Console.WriteLine("Dowload - " + ReadFILES[i]);
+                                Console.WriteLine("Dowload - " + files[i]);
 
                             }
 
@@ -125,7 +125,7 @@ namespace Update
 
                         Console.WriteLine("All Files Download!!!");
 
-                        IsComplited = true;
+                        isCompleted = true;
 
 
                         System.IO.File.Delete("ForUPDATES.txt");
@@ -133,7 +133,7 @@ namespace Update
 
                         string dir = AppDomain.CurrentDomain.BaseDirectory;
                         string exefile = "TermidroidNetwork.exe";
-                        var invok = new Process
+                        var mainProgram = new Process
                         {
                             StartInfo =
                         {
@@ -143,11 +143,11 @@ namespace Update
                         }
                         };
 
-                        invok.Start();
+                        mainProgram.Start();
 
                     }
 
-                    IsComplited = true;
+                    isCompleted = true;
 
                 }
                 catch (Exception ex)
