@@ -133,7 +133,7 @@ namespace Update
 
                         string dir = AppDomain.CurrentDomain.BaseDirectory;
                         string exefile = "TermidroidNetwork.exe";
-                        var mainProgram = new Process
+                        var invok = new Process
                         {
                             StartInfo =
                         {
@@ -143,7 +143,7 @@ namespace Update
                         }
                         };
 
-                        mainProgram.Start();
+                        invok.Start();
 
                     }
 
